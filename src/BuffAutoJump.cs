@@ -1,0 +1,10 @@
+/*
+ * Declares a BuffBase subtype that adds nothing to the inherited countdown.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BuffAutoJump : BuffBase
+{
+	
+}
