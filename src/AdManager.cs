@@ -324,3 +324,16 @@ public partial class AdManager : MonoBehaviour
     }
     #endregion
 }
+
+public partial class AdManager
+{
+    /// <summary>
+    /// Unity Ads' outcome: sends EventEnum.Revive with the AdResult of the same name.
+    /// </summary>
+    void OnUnityAdsResult(ShowResult result)
+    {
+        EventParams param = new EventParams();
+        param.Add((AdResult)System.Enum.Parse(typeof(AdResult), result.ToString()));
+        XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, param);
+    }
+}

@@ -11,7 +11,7 @@ public class UIRevive : UIBase
 		base.OnAppear ();
 
 		TextTime.text = GlobalForm.Revive_CD.ToString ();
-		StartCoroutine ("CountDown", GlobalForm.Revive_CD);
+		StartCoroutine ("CountDown", (int)GlobalForm.Revive_CD);
 	}
 
 	public override void OnDisAppear ()

@@ -1,0 +1,5 @@
+public class Platform
+{
+	// platforms placed so far
+	public static int Index;
+}
