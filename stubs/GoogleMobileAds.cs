@@ -78,9 +78,12 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class InterstitialAd
+	// What an interstitial and a rewarded video share: a load fills at once, Show plays the loaded
+	// ad through and uses it up.
+	public class FullScreenAd
 	{
-		string mUnitId;
+		string mKind;
+		protected string mUnitId;
 		bool mLoaded;
 
 		public event EventHandler<EventArgs> OnAdLoaded;
@@ -89,15 +92,17 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 #pragma warning restore 67
 
-		public InterstitialAd (string adUnitId)
+		internal FullScreenAd (string kind, string adUnitId)
 		{
+			mKind = kind;
 			mUnitId = adUnitId;
 		}
 
-		public void LoadAd (AdRequest request)
+		protected void Load (string adUnitId)
 		{
+			mUnitId = adUnitId;
 			mLoaded = true;
-			MobileAds.Log.Add ("interstitial " + mUnitId + " loaded");
+			MobileAds.Log.Add (mKind + " " + mUnitId + " loaded");
 			OnAdLoaded?.Invoke (this, EventArgs.Empty);
 		}
 
@@ -106,12 +111,12 @@ namespace GoogleMobileAds.Api
 			return mLoaded;
 		}
 
-		// Plays the loaded ad through and uses it up.
 		public void Show ()
 		{
 			if (mLoaded) {
 				mLoaded = false;
-				MobileAds.Log.Add ("interstitial " + mUnitId + " shown");
+				MobileAds.Log.Add (mKind + " " + mUnitId + " shown");
+				Played ();
 				OnAdClosed?.Invoke (this, EventArgs.Empty);
 			}
 		}
@@ -120,44 +125,43 @@ namespace GoogleMobileAds.Api
 		{
 			mLoaded = false;
 		}
+
+		protected virtual void Played ()
+		{
+		}
 	}
 
-	public class RewardBasedVideoAd
+	public class InterstitialAd : FullScreenAd
+	{
+		public InterstitialAd (string adUnitId) : base ("interstitial", adUnitId)
+		{
+		}
+
+		public void LoadAd (AdRequest request)
+		{
+			Load (mUnitId);
+		}
+	}
+
+	public class RewardBasedVideoAd : FullScreenAd
 	{
 		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd ();
 
-		string mUnitId;
-		bool mLoaded;
-
-		public event EventHandler<EventArgs> OnAdLoaded;
-		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<Reward> OnAdRewarded;
-#pragma warning disable 67 // every load fills here
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-#pragma warning restore 67
+
+		RewardBasedVideoAd () : base ("video", null)
+		{
+		}
 
 		public void LoadAd (AdRequest request, string adUnitId)
 		{
-			mUnitId = adUnitId;
-			mLoaded = true;
-			MobileAds.Log.Add ("video " + mUnitId + " loaded");
-			OnAdLoaded?.Invoke (this, EventArgs.Empty);
+			Load (adUnitId);
 		}
 
-		public bool IsLoaded ()
+		// The video was watched to its end: rewarded, then closed.
+		protected override void Played ()
 		{
-			return mLoaded;
-		}
-
-		// Plays the loaded video through: rewarded, then closed; it is used up.
-		public void Show ()
-		{
-			if (mLoaded) {
-				mLoaded = false;
-				MobileAds.Log.Add ("video " + mUnitId + " shown");
-				OnAdRewarded?.Invoke (this, new Reward ());
-				OnAdClosed?.Invoke (this, EventArgs.Empty);
-			}
+			OnAdRewarded?.Invoke (this, new Reward ());
 		}
 	}
 }
