@@ -37,6 +37,7 @@ namespace DG.Tweening
 			mFrom = alongY ? target.localPosition.y : target.localPosition.x;
 			mTo = endValue;
 			mDuration = duration;
+			DOTween.mTweens.Add (this);
 		}
 
 		public Tweener SetEase (Ease ease)
@@ -108,16 +109,12 @@ namespace DG.Tweening
 	{
 		public static Tweener DOLocalMoveX (this Transform target, float endValue, float duration)
 		{
-			Tweener tween = new Tweener (target, false, endValue, duration);
-			DOTween.mTweens.Add (tween);
-			return tween;
+			return new Tweener (target, false, endValue, duration);
 		}
 
 		public static Tweener DOLocalMoveY (this Transform target, float endValue, float duration)
 		{
-			Tweener tween = new Tweener (target, true, endValue, duration);
-			DOTween.mTweens.Add (tween);
-			return tween;
+			return new Tweener (target, true, endValue, duration);
 		}
 
 		public static int DOKill (this Component target)

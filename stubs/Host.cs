@@ -107,10 +107,15 @@ namespace UnityEngine
 			mTime += FrameTime;
 			Time.unscaledDeltaTime = FrameTime;
 			// Scripts made by a Start also start before the frame is drawn.
-			MonoBehaviour starting;
-			while ((starting = LiveComponents ().OfType<MonoBehaviour> ().FirstOrDefault (b => b.mEnabled && !b.mStarted)) != null) {
-				starting.mStarted = true;
-				Send (starting, "Start");
+			for (bool started = true; started;) {
+				started = false;
+				foreach (MonoBehaviour behaviour in LiveComponents ().OfType<MonoBehaviour> ().ToList ()) {
+					if (behaviour.mEnabled && !behaviour.mStarted) {
+						behaviour.mStarted = true;
+						started = true;
+						Send (behaviour, "Start");
+					}
+				}
 			}
 			foreach (MonoBehaviour behaviour in LiveComponents ().OfType<MonoBehaviour> ().ToList ()) {
 				if (behaviour.mEnabled && behaviour.mStarted) {
