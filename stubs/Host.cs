@@ -109,7 +109,7 @@ namespace UnityEngine
 			// Scripts made by a Start also start before the frame is drawn.
 			for (bool started = true; started;) {
 				started = false;
-				foreach (MonoBehaviour behaviour in LiveComponents ().OfType<MonoBehaviour> ().ToList ()) {
+				foreach (MonoBehaviour behaviour in LiveComponents ().OfType<MonoBehaviour> ()) {
 					if (behaviour.mEnabled && !behaviour.mStarted) {
 						behaviour.mStarted = true;
 						started = true;
@@ -117,7 +117,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (MonoBehaviour behaviour in LiveComponents ().OfType<MonoBehaviour> ().ToList ()) {
+			foreach (MonoBehaviour behaviour in LiveComponents ().OfType<MonoBehaviour> ()) {
 				if (behaviour.mEnabled && behaviour.mStarted) {
 					Send (behaviour, "Update");
 				}
