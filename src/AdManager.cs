@@ -3,8 +3,8 @@
  * reference. Awake starts the Google SDK. Start then attaches the rewarded-video handlers, loads a
  * banner, a rewarded video and an interstitial, and starts Unity Ads where supported. Each Google
  * request picks its unit ID through a counter property that alternates between two IDs. Closing an
- * interstitial or rewarded video, or earning a reward, sends EventEnum.Revive with
- * AdResult.Skipped through EventManager.
+ * interstitial or rewarded video sends EventEnum.Revive with AdResult.Skipped through EventManager,
+ * and earning a reward sends it with AdResult.Finished.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -301,13 +301,12 @@ public partial class AdManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sends the same Revive payload as OnGoogleVedioAdClosed, so listeners receive
-    /// AdResult.Skipped either way.
+    /// The video was watched to its end, so it sends Revive with AdResult.Finished.
     /// </summary>
     public void OnGoogleVedioAdRewarded(object sender, Reward args)
     {
         EventParams param = new EventParams();
-        param.Add(AdResult.Skipped);
+        param.Add(AdResult.Finished);
         XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, param);
     }
 

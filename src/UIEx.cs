@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 public static class UIEx{
 	
 	public static bool IsCursorOnUI(){
-		if (EventSystem.current.IsPointerOverGameObject() || (Input.touchSupported && EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId)))
+		if (EventSystem.current.IsPointerOverGameObject() || (Input.touchSupported && Input.touchCount > 0 && EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId)))
 		{
 			return true;
 		}

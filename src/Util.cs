@@ -196,13 +196,13 @@ public static class Util{
 	}
 
 	public static void SetIsUsed(int idx){
-		string key = "ITEM" + idx;
+		string key = "USED" + idx;
 		PlayerPrefs.SetInt (key, 1);
 		PlayerPrefs.Save ();
 	}
 
 	public static int GetIsUsed(int idx){
-		string key = "ITEM" + idx;
+		string key = "USED" + idx;
 		return PlayerPrefs.GetInt (key, 0);
 	}
 

@@ -20,6 +20,8 @@ namespace UnityEngine
 		internal static List<GameObject> mObjects = new List<GameObject> ();
 		internal static double mTime;
 		internal static bool mPointerOverUI;
+		internal static bool mTouchSupported;
+		internal static int mTouchCount;
 		internal static bool mLoadPending;
 
 		static Action mBuildScene;
@@ -49,6 +51,12 @@ namespace UnityEngine
 		public static void SetPointerOverUI (bool over)
 		{
 			mPointerOverUI = over;
+		}
+
+		public static void SetTouches (bool supported, int fingers)
+		{
+			mTouchSupported = supported;
+			mTouchCount = fingers;
 		}
 
 		// Destroys every object, then builds the scene again.

@@ -119,14 +119,22 @@ namespace UnityEngine
 		public int fingerId;
 	}
 
+	// The host's touch screen (Host.SetTouches); none by default.
 	public static class Input
 	{
 		public static bool touchSupported {
-			get { return false; }
+			get { return Host.mTouchSupported; }
+		}
+
+		public static int touchCount {
+			get { return Host.mTouchCount; }
 		}
 
 		public static Touch GetTouch (int index)
 		{
+			if (index >= touchCount) {
+				throw new ArgumentException ("Index out of bounds.");
+			}
 			return new Touch { fingerId = index };
 		}
 	}

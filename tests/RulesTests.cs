@@ -272,5 +272,8 @@ public class RulesTests
 		Assert.True (UIEx.IsCursorOnUI ());
 		Host.SetPointerOverUI (false);
 		Assert.False (UIEx.IsCursorOnUI ());
+		Host.SetTouches (true, 0);
+		Assert.False (UIEx.IsCursorOnUI ());
+		Host.SetTouches (false, 0);
 	}
 }

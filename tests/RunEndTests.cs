@@ -85,7 +85,7 @@ public class RunEndTests
 		XSingleton<EventManager>.Instance.AddListening (EventEnum.Revive, record);
 		AdManager ads = AdManager.current;
 		ads.ShowVedioAd ();
-		Assert.Equal (new[] { AdResult.Skipped }, results.Distinct ());
+		Assert.Equal (new[] { AdResult.Finished, AdResult.Skipped }, results.Distinct ());
 		results.Clear ();
 		ads.ShowVedioAd ();
 		Assert.Equal (new[] { AdResult.Finished }, results);
