@@ -90,8 +90,8 @@ public class UIPlatformShopItem : MonoBehaviour
 
 	public void RefreshSelectPlatform (EventParams parm)
 	{
-		int roleid = Util.GetPlatformIdx ();
-		if (mData.id == roleid) {
+		int platformid = Util.GetPlatformIdx ();
+		if (mData.id == platformid) {
 			// 选中
 			mImageSelect.gameObject.SetActive (true);
 			mImageNew.gameObject.SetActive (false);
