@@ -53,7 +53,7 @@ public class UITask : MonoBehaviour
 	void RefreshUI ()
 	{
 		mImageIcon.sprite = Resources.Load ("Texture2D/UIIcon/" + mCurrTaskInfo.icon, typeof(Sprite)) as Sprite;
-		mImageProgress.fillAmount = (float)mCurrProgress / (float)mCurrTaskInfo.parm;
+		mImageProgress.fillAmount = (float)mCurrProgress / mCurrTaskInfo.parm;
 
 		string desc = string.Format (mCurrTaskInfo.desc, mCurrTaskInfo.parm);
 		desc += "\n" + mCurrProgress.ToString () + "/" + mCurrTaskInfo.parm.ToString ();
