@@ -62,7 +62,7 @@ public class UIItemDetail : UIBase
 			break;
 		}
 		mTextRate.text = currprogress + "/" + taskparm;
-		float rate = currprogress * 1f / taskparm * 1f;
+		float rate = currprogress * 1f / taskparm;
 		mImageWaitRate.fillAmount = rate;
 	}
 

@@ -26,7 +26,7 @@ public class UIPlatformShop : UIBase
 			}
 		}
 
-		float rate = pass * 1f / count * 1f;
+		float rate = pass * 1f / count;
 		mRateIn.fillAmount = rate;
 		mTextRate.text = pass + "/" + count;
 	}

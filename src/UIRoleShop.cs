@@ -26,7 +26,7 @@ public class UIRoleShop : UIBase
 			}
 		}
 
-		float rate = pass * 1f / count * 1f;
+		float rate = pass * 1f / count;
 		mRateIn.fillAmount = rate;
 		mTextRate.text = pass + "/" + count;
 	}
